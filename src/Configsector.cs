@@ -61,6 +61,7 @@ namespace SyviRen
         private ToolStripMenuItem writeDescriptorToolStripMenuItem;
         private ToolStripMenuItem flashToolStripMenuItem;
         private ToolStripMenuItem writeConfigurationToolStripMenuItem;
+        private ToolStripMenuItem showMacroListToolStripMenuItem;
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -82,6 +83,7 @@ namespace SyviRen
 			this.listBoxDebug = new System.Windows.Forms.ListBox();
 			this.flashToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.writeConfigurationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.showMacroListToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuStrip1.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -127,7 +129,8 @@ namespace SyviRen
 			this.editToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.clearSectorToolStripMenuItem,
             this.writeMacrosToolStripMenuItem,
-            this.writeDescriptorToolStripMenuItem});
+            this.writeDescriptorToolStripMenuItem,
+            this.showMacroListToolStripMenuItem});
 			this.editToolStripMenuItem.Name = "editToolStripMenuItem";
 			this.editToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
 			this.editToolStripMenuItem.Text = "Edit";
@@ -152,6 +155,13 @@ namespace SyviRen
 			this.writeDescriptorToolStripMenuItem.Size = new System.Drawing.Size(163, 22);
 			this.writeDescriptorToolStripMenuItem.Text = "Write Descriptor";
 			this.writeDescriptorToolStripMenuItem.Click += new System.EventHandler(this.writeDescriptorToolStripMenuItem_Click);
+			// 
+			// showMacroListToolStripMenuItem
+			// 
+			this.showMacroListToolStripMenuItem.Name = "showMacroListToolStripMenuItem";
+			this.showMacroListToolStripMenuItem.Size = new System.Drawing.Size(163, 22);
+			this.showMacroListToolStripMenuItem.Text = "Show Macro List";
+			this.showMacroListToolStripMenuItem.Click += new System.EventHandler(this.showMacroListToolStripMenuItem_Click);
 			// 
 			// listBoxDebug
 			// 

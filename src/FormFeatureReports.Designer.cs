@@ -202,6 +202,7 @@ namespace SyviRen
             this.buttonModeNormal.TabIndex = 13;
             this.buttonModeNormal.Text = "ModeNormal";
             this.buttonModeNormal.UseVisualStyleBackColor = true;
+            this.buttonModeNormal.Click += new System.EventHandler(this.buttonModeNormal_Click);
             // 
             // buttonModeConfig
             // 
@@ -211,6 +212,7 @@ namespace SyviRen
             this.buttonModeConfig.TabIndex = 14;
             this.buttonModeConfig.Text = "ModeConfig";
             this.buttonModeConfig.UseVisualStyleBackColor = true;
+            this.buttonModeConfig.Click += new System.EventHandler(this.buttonModeConfig_Click);
             // 
             // buttonEnumerate
             // 

@@ -129,6 +129,25 @@ namespace SyviRen
             UsbCmd.cmdInvalidateConfiguration();
         }
 
+        /// <summary>
+        /// Sets the pad mode and lists the mode that the board reads back.
+        /// </summary>
+        private void SetPadmode(ArcazeCmd.Padmode padmode)
+        {
+            UsbCmd.cmdSetPadmode(padmode);
+            listBoxDebug.Items.Add("Padmode: " + UsbCmd.cmdGetPadmode().ToString());
+        }
+
+        private void buttonModeNormal_Click(object sender, EventArgs e)
+        {
+            SetPadmode(ArcazeCmd.Padmode.Normal);
+        }
+
+        private void buttonModeConfig_Click(object sender, EventArgs e)
+        {
+            SetPadmode(ArcazeCmd.Padmode.Config);
+        }
+
         private void buttonReadConfigNumber_Click(object sender, EventArgs e)
         {
             string num = "";

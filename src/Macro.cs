@@ -466,6 +466,19 @@ namespace SyviRen
         }
 
         /// <summary>
+        /// The cells of a macro's grid row; cell 0 holds the icon.
+        /// </summary>
+        public enum GridCol
+        {
+            INPUT = 1,
+            PULSE_TIME = 2,
+            PULSE_LEVEL = 3,
+            TRIGGER = 4,
+            CONFIG = 5,
+            STATUS = 6
+        }
+
+        /// <summary>
         /// Reads items from MacroPtr until a 0 command, then the 0-terminated description, and puts
         /// the read position back so the caller's descriptor reading can go on.
         /// </summary>
