@@ -28,7 +28,7 @@ namespace SyviRen.Tests
         {
             FormMain form = new FormMain();
             form.Show();
-            Ui.Click(form, "findBoardToolStripMenuItem");
+            Ui.Menu(form, "Board", "Find Board");
             return form;
         }
 
@@ -54,7 +54,7 @@ namespace SyviRen.Tests
 
         void AddCounter(string button)
         {
-            Ui.Dialog<WizardCounter>(() => Ui.Click(main, "addCounterToolStripMenuItem"), wizard =>
+            Ui.Dialog<WizardCounter>(() => Ui.Menu(main, "Macro", "Add Counter"), wizard =>
             {
                 Ui.ClickAt(wizard, "pictureBoxKeyboard", 60, 100);
                 Ui.Raise(Ui.Get<TextBox>(wizard, "textBoxScanCodeDown"), "OnEnter", EventArgs.Empty);
@@ -66,7 +66,7 @@ namespace SyviRen.Tests
         void AddGamepad(int page)
         {
             Ui.Get<TabControl>(main, "tabControlInterfaces").SelectedIndex = page;
-            Ui.Dialog<WizardGamepad>(() => Ui.Click(main, "addGamepadMacroToolStripMenuItem"), wizard =>
+            Ui.Dialog<WizardGamepad>(() => Ui.Menu(main, "Macro", "Add Gamepad Macro"), wizard =>
             {
                 Ui.ClickAt(wizard, "pictureBoxGamepad", 10, 60);
                 Ui.ClickAt(wizard, "pictureBoxGamepad", 420, 10);
@@ -78,7 +78,7 @@ namespace SyviRen.Tests
         public void FindBoardListsFirmwareAndSerialNumbers()
         {
             board.ConfigSerialNumber = "CFG42";
-            Ui.Click(main, "findBoardToolStripMenuItem");
+            Ui.Menu(main, "Board", "Find Board");
             string[] results = Results(main);
             Assert.Contains("Find board: Found", results);
             Assert.Contains("Firmware: V1.05", results);
@@ -100,10 +100,10 @@ namespace SyviRen.Tests
         {
             AddCounter("buttonOK");
             AddGamepad(1);
-            Ui.Click(main, "writeConfigurationToolStripMenuItem");
+            Ui.Menu(main, "Board", "Write Configuration");
 
             FormMain other = Open();
-            Ui.Click(other, "readConfigurationToolStripMenuItem");
+            Ui.Menu(other, "Board", "Read Configuration");
             Assert.Contains("Read configuration: 2 macros", Results(other));
             for (int i = 0; i < 2; i++)
             {
@@ -121,7 +121,7 @@ namespace SyviRen.Tests
         public void ErasedFlashReadsAsNoMacros()
         {
             AddCounter("buttonOK");
-            Ui.Click(main, "readConfigurationToolStripMenuItem");
+            Ui.Menu(main, "Board", "Read Configuration");
             Assert.Contains("Read configuration: 0 macros", Results(main));
             Assert.Equal(0, Grid(main, 0).Rows.Count);
         }
@@ -151,7 +151,7 @@ namespace SyviRen.Tests
         [Fact]
         public void FeatureReportsSetsThePadmode()
         {
-            Ui.Click(main, "featureReportsToolStripMenuItem");
+            Ui.Menu(main, "Debug", "Feature Reports");
             FormFeatureReports reports = Opened<FormFeatureReports>();
             Ui.Click(reports, "buttonModeConfig");
             Assert.Contains("Padmode: Config", Ui.Get<ListBox>(reports, "listBoxDebug").Items.Cast<string>());
@@ -163,11 +163,11 @@ namespace SyviRen.Tests
         public void ConfigSectorShowsTheMacroList()
         {
             AddCounter("buttonOK");
-            Ui.Click(main, "configSectorToolStripMenuItem");
+            Ui.Menu(main, "Debug", "Config Sector");
             ConfigSector configSector = Opened<ConfigSector>();
             Assert.Equal(2, configSector.ActiveInterfaces);
             Assert.Equal("Input Board", configSector.m_Product);
-            Ui.Click(configSector, "showMacroListToolStripMenuItem");
+            Ui.Menu(configSector, "Edit", "Show Macro List");
             Macro macro = ((MyDataGridViewRow)Grid(main, 0).Rows[0]).Macro;
             Assert.Contains(macro.ToString(true), Ui.Get<ListBox>(configSector, "listBoxDebug").Items.Cast<string>());
         }
@@ -175,8 +175,8 @@ namespace SyviRen.Tests
         [Fact]
         public void KeyboardMacroAndTestWindowOpen()
         {
-            Ui.Click(main, "keyboardMacroToolStripMenuItem");
-            Ui.Click(main, "testWindowToolStripMenuItem");
+            Ui.Menu(main, "Macro", "Keyboard Macro");
+            Ui.Menu(main, "Debug", "Test Window");
             Assert.True(Opened<FenteVo.AddMacroKB>().Visible);
             Assert.True(Opened<TestWindow>().Visible);
         }

@@ -36,6 +36,15 @@ namespace SyviRen.Tests
             Raise(Get<object>(owner, field), "OnClick", EventArgs.Empty);
         }
 
+        /// <summary>
+        /// Clicks the item of the form's menu bar as a user finds it, by the menu's and its text.
+        /// </summary>
+        public static void Menu(Form form, string menu, string item)
+        {
+            ToolStripMenuItem top = (ToolStripMenuItem)form.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == menu);
+            Raise(top.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == item), "OnClick", EventArgs.Empty);
+        }
+
         public static void ClickAt(object owner, string pictureBox, int x, int y)
         {
             Raise(Get<PictureBox>(owner, pictureBox), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
