@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -21,6 +22,7 @@ namespace SyviRen
     public class MyDataGridView : DataGridView
     {
         static readonly bool mono = (Type.GetType("Mono.Runtime") != null);
+        static readonly Dictionary<Icon, Bitmap> bitmaps = new Dictionary<Icon, Bitmap>();
         static readonly Macro.Triggers[] triggers = { Macro.Triggers.RisingEdge, Macro.Triggers.FallingEdge, Macro.Triggers.Endless, Macro.Triggers.Repeat };
 
         public MyDataGridView()
@@ -66,14 +68,22 @@ namespace SyviRen
         }
 
         /// <summary>
-        /// Mono's image cell paints images only, so there the row icons are shown as bitmaps.
+        /// Mono's image cell paints images only, so there the row icons are shown as bitmaps, each
+        /// made once rather than at every paint.
         /// </summary>
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
             base.OnCellFormatting(e);
-            if (mono && e.Value is Icon)
+            Icon icon = e.Value as Icon;
+            if (mono && icon != null)
             {
-                e.Value = ((Icon)e.Value).ToBitmap();
+                Bitmap bitmap;
+                if (!bitmaps.TryGetValue(icon, out bitmap))
+                {
+                    bitmap = icon.ToBitmap();
+                    bitmaps[icon] = bitmap;
+                }
+                e.Value = bitmap;
                 e.FormattingApplied = true;
             }
         }
