@@ -379,9 +379,11 @@ namespace SyviRen
         }
         public void ShowSectorImage()
         {
+            this.listBoxConfigSector.BeginUpdate();
             this.listBoxConfigSector.Items.Clear();
             // 1024 lines of 32 bytes show the whole 32 KiB buffer.
             BufferConfigSector.WriteToListBox(this.listBoxConfigSector, 0, BYTES_PER_LINE, NUM_LINES); // lines to write
+            this.listBoxConfigSector.EndUpdate();
         }
 
         private void clearSectorToolStripMenuItem_Click(object sender, EventArgs e)
