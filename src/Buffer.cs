@@ -258,30 +258,36 @@ lstBox.Items.Add(this.ToString( i, tmp ) );
             FileStream stream = file1.Open(FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
             StreamWriter writer = new StreamWriter(stream);
             int i, u;
-            writer.WriteLine("#include " + '"' + "config.h" + '"');
-            writer.WriteLine("#include " + '"' + "arcazeconfig.h" + '"');
-            writer.WriteLine("tMacro* ptrMacroTab = 0;");
-            
-            writer.WriteLine("const U8 MacroTab[] __attribute__((at(CONFIGSECTOR_ADDR))) =");
-            writer.WriteLine("{");
-
-            
-
-            // Always starts at offset 0, whatever addr says. numLines times numBytesLine must not
-            // exceed Size.
-            for (i = 0; i < numLines; i++)
+            try
             {
-                writer.Write("  ");
-                for (u = 0; u < numBytesLine; u++)
+                writer.WriteLine("#include " + '"' + "config.h" + '"');
+                writer.WriteLine("#include " + '"' + "arcazeconfig.h" + '"');
+                writer.WriteLine("tMacro* ptrMacroTab = 0;");
+            
+                writer.WriteLine("const U8 MacroTab[] __attribute__((at(CONFIGSECTOR_ADDR))) =");
+                writer.WriteLine("{");
+
+            
+
+                // Always starts at offset 0, whatever addr says. numLines times numBytesLine must not
+                // exceed Size.
+                for (i = 0; i < numLines; i++)
                 {
-                    writer.Write("0x" + data[i * numBytesLine + u].ToString("X2"));
-                    // A comma follows every byte except the very last one.
-                    writer.Write((u == (numBytesLine - 1)) && (i == (numLines - 1)) ? "" : ",");
+                    writer.Write("  ");
+                    for (u = 0; u < numBytesLine; u++)
+                    {
+                        writer.Write("0x" + data[i * numBytesLine + u].ToString("X2"));
+                        // A comma follows every byte except the very last one.
+                        writer.Write((u == (numBytesLine - 1)) && (i == (numLines - 1)) ? "" : ",");
+                    }
+                    writer.WriteLine("");
                 }
-                writer.WriteLine("");
+                writer.WriteLine("};");
             }
-            writer.WriteLine("};");
-            writer.Close();
+            finally
+            {
+                writer.Close();
+            }
         }
 
         public int WriteArray(byte[] b, int startaddr, int length)
@@ -317,51 +323,57 @@ lstBox.Items.Add(this.ToString( i, tmp ) );
             int segment = 0;
             string line;
 
-            readPos = 0;
-            while( readPos < size)
+            try
             {
-
-
-
-                line = "";
-                sum = 0;
-
-                prevSegement = segment;
-
-
-
-                // The upper 16 bits become an extended linear address. A type-04 record is written
-                // only when they change, so no record is written for the first 64 KiB.
-                segment = readPos >> 16 & 0xFFFF;
-                addr = readPos & 0xFFFF;
-                if(prevSegement != segment)
+                readPos = 0;
+                while( readPos < size)
                 {
 
-               // The checksum covers 02+00+00+04 = 6 plus both address bytes; the low byte of its
-               // negation is written.
-               sum = 6 + (segment & 0xFF) + (segment >> 8 & 0xFF); 
-               writer.WriteLine(":02000004" + ((segment & 0xFFFF).ToString("X4")) + ((-sum & 0xFF).ToString("X2")) );
+
+
+                    line = "";
+                    sum = 0;
+
+                    prevSegement = segment;
+
+
+
+                    // The upper 16 bits become an extended linear address. A type-04 record is written
+                    // only when they change, so no record is written for the first 64 KiB.
+                    segment = readPos >> 16 & 0xFFFF;
+                    addr = readPos & 0xFFFF;
+                    if(prevSegement != segment)
+                    {
+
+                   // The checksum covers 02+00+00+04 = 6 plus both address bytes; the low byte of its
+                   // negation is written.
+                   sum = 6 + (segment & 0xFF) + (segment >> 8 & 0xFF); 
+                   writer.WriteLine(":02000004" + ((segment & 0xFFFF).ToString("X4")) + ((-sum & 0xFF).ToString("X2")) );
+                    }
+
+                    // For example, 16 bytes at 0x0100 start with 0x10+0x01+0x00, then each data byte
+                    // is added.
+                    sum = bytesPerLine + (addr >> 8 & 0xFF) + (addr & 0xFF);
+                    // A full line is always read. Past Size, ReadUInt8 returns 0, so the last record
+                    // is padded with zeros.
+                    for (i = 0; i < bytesPerLine; i++)
+                    {
+                        int item = ReadUInt8();
+                        sum += item;
+                        line += item.ToString("X2");
+                    }
+
+                    writer.WriteLine( ":" + bytesPerLine.ToString("X2") + addr.ToString("X4") + "00" + line + (((-sum) & 0xFF).ToString("X2"))  );
+
+
                 }
-
-                // For example, 16 bytes at 0x0100 start with 0x10+0x01+0x00, then each data byte
-                // is added.
-                sum = bytesPerLine + (addr >> 8 & 0xFF) + (addr & 0xFF);
-                // A full line is always read. Past Size, ReadUInt8 returns 0, so the last record
-                // is padded with zeros.
-                for (i = 0; i < bytesPerLine; i++)
-                {
-                    int item = ReadUInt8();
-                    sum += item;
-                    line += item.ToString("X2");
-                }
-
-                writer.WriteLine( ":" + bytesPerLine.ToString("X2") + addr.ToString("X4") + "00" + line + (((-sum) & 0xFF).ToString("X2"))  );
-
-
+                // Standard end-of-file record.
+                writer.WriteLine(":00000001FF");
             }
-            // Standard end-of-file record.
-            writer.WriteLine(":00000001FF");
-            writer.Close();
+            finally
+            {
+                writer.Close();
+            }
         }
         public int LoadHexFile(String FileName)
         {
@@ -381,13 +393,19 @@ lstBox.Items.Add(this.ToString( i, tmp ) );
             stream = file1.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             reader = new StreamReader(stream);
 
-            while (!reader.EndOfStream)
+            try
             {
-                // The total counts data bytes parsed, including any that WriteUInt8 dropped past
-                // the end.
-                NumBytesWritten += this.WriteHexLine(reader.ReadLine());
+                while (!reader.EndOfStream)
+                {
+                    // The total counts data bytes parsed, including any that WriteUInt8 dropped past
+                    // the end.
+                    NumBytesWritten += this.WriteHexLine(reader.ReadLine());
+                }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
 
             return NumBytesWritten;
         }

@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace SyviRen
 {
@@ -13,7 +14,7 @@ namespace SyviRen
         [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
         public static extern int FormatMessage(int dwFlags, ref long lpSource,
             int dwMessageId, int dwLanguageZId,
-            string lpBuffer, int nSize,
+            StringBuilder lpBuffer, int nSize,
             int Arguments);
 
     } // internal sealed class DebuggingDeclarations

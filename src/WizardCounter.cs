@@ -32,9 +32,9 @@ namespace SyviRen
     {
       set
       {
-        // StepSize lives in bits 20-23 of Config; the mask clears only that nibble, so a value
-        // above 15 spills into higher bits. Example: 3 gives 0x00300000.
-        row.Macro.Config = (row.Macro.Config & 0xFF0FFFFF) | ((uint)value << 0x14);
+        // StepSize lives in bits 20-23 of Config; only the low four bits of the value are kept,
+        // so the other bits stay as they are. Example: 3 gives 0x00300000.
+        row.Macro.Config = (row.Macro.Config & 0xFF0FFFFF) | (((uint)value << 0x14) & 0x00F00000);
       }
       get
       {

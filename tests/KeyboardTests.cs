@@ -57,6 +57,9 @@ namespace SyviRen.Tests
             Ui.ClickAt(wizard, "pictureBoxKeyboard", 60, 100);
             Ui.Raise(Ui.Get<TextBox>(wizard, "textBoxScanCodeDown"), "OnEnter", System.EventArgs.Empty);
             Ui.ClickAt(wizard, "pictureBoxKeyboard", 200, 130);
+            uint config = row.Macro.Config;
+            Ui.Get<TextBox>(wizard, "textBoxStepSize").Text = "16";
+            Assert.Equal(config & 0xFF0FFFFF, row.Macro.Config & 0xFF0FFFFF);
             Ui.Click(wizard, "buttonOK");
 
             Assert.Equal(DialogResult.OK, wizard.DialogResult);
