@@ -166,14 +166,14 @@ namespace SyviRen
         public int WriteString(String str, bool unicode)
         {
             int i;
-            int tmp;
+            int bytesPerChar;
             if(unicode)
             {
-                tmp = 2;
+                bytesPerChar = 2;
             }
             else
             {
-                tmp = 1;
+                bytesPerChar = 1;
             }
             for( i = 0; i < str.Length; i++)
             {
@@ -185,7 +185,7 @@ namespace SyviRen
                     this.WriteUInt8(0);
                 }
             }
-            return str.Length * tmp;
+            return str.Length * bytesPerChar;
         }
         public int ReadString(ref string str)
         {
@@ -233,29 +233,29 @@ namespace SyviRen
         
         public void WriteToListBox(ListBox lstBox, int addr, int numBytesLine, int numLines)
         {
-            int tmp;
+            int lineLength;
             int i = addr;
             do
             {
-                tmp = numBytesLine;
+                lineLength = numBytesLine;
                 // The last line is shortened. For example, Size 1000 with 16 per line ends with an
                 // 8-byte line. numLines is not consulted.
                 if(i + numBytesLine > size )
                 {
-                    tmp = size - i;
+                    lineLength = size - i;
                 }
-                if(tmp > 0)
+                if(lineLength > 0)
                 { 
-lstBox.Items.Add(this.ToString( i, tmp ) );
+lstBox.Items.Add(this.ToString( i, lineLength ) );
                 }
-                i += tmp;
-            } while (tmp > 0);
+                i += lineLength;
+            } while (lineLength > 0);
         }
 
         public void ExportToFile(string filename, int addr, int numBytesLine, int numLines)
         {
-            FileInfo file1 = new FileInfo(filename);
-            FileStream stream = file1.Open(FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+            FileInfo file = new FileInfo(filename);
+            FileStream stream = file.Open(FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
             StreamWriter writer = new StreamWriter(stream);
             int i, u;
             try
@@ -310,8 +310,8 @@ lstBox.Items.Add(this.ToString( i, tmp ) );
 
         public void SaveHexFile(string filename, int bytesPerLine)
         {
-            FileInfo file1 = new FileInfo(filename);
-            FileStream stream = file1.Open(FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+            FileInfo file = new FileInfo(filename);
+            FileStream stream = file.Open(FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
             StreamWriter writer = new StreamWriter(stream);
 
 
@@ -319,7 +319,7 @@ lstBox.Items.Add(this.ToString( i, tmp ) );
             int i, u;
             int addr = 0;
             int sum = 0;
-            int prevSegement = 0;
+            int prevSegment = 0;
             int segment = 0;
             string line;
 
@@ -334,7 +334,7 @@ lstBox.Items.Add(this.ToString( i, tmp ) );
                     line = "";
                     sum = 0;
 
-                    prevSegement = segment;
+                    prevSegment = segment;
 
 
 
@@ -342,7 +342,7 @@ lstBox.Items.Add(this.ToString( i, tmp ) );
                     // only when they change, so no record is written for the first 64 KiB.
                     segment = readPos >> 16 & 0xFFFF;
                     addr = readPos & 0xFFFF;
-                    if(prevSegement != segment)
+                    if(prevSegment != segment)
                     {
 
                    // The checksum covers 02+00+00+04 = 6 plus both address bytes; the low byte of its
@@ -377,20 +377,20 @@ lstBox.Items.Add(this.ToString( i, tmp ) );
         }
         public int LoadHexFile(String FileName)
         {
-            FileInfo file1 = new FileInfo(FileName);
+            FileInfo file = new FileInfo(FileName);
             FileStream stream;
 
             StreamReader reader;
             int NumBytesWritten = 0;
             // CHECK IF FILE EXISTS
-            if (!file1.Exists)
+            if (!file.Exists)
             {
                 return 0;
             }
 
             // OPEN FILE IF EXISTS
             
-            stream = file1.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            stream = file.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             reader = new StreamReader(stream);
 
             try

@@ -13,7 +13,7 @@ namespace SyviRen
         /// </summary>
         [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
         public static extern int FormatMessage(int dwFlags, ref long lpSource,
-            int dwMessageId, int dwLanguageZId,
+            int dwMessageId, int dwLanguageId,
             StringBuilder lpBuffer, int nSize,
             int Arguments);
 

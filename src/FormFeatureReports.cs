@@ -19,13 +19,13 @@ namespace SyviRen
 
         private void buttonCmdReadPorts_Click(object sender, EventArgs e)
         {
-            int wA, wC;
-            wA = 0;
-            wC = 0;
+            int portA, portB;
+            portA = 0;
+            portB = 0;
             // Both port words are shown as four hex digits, separated by a space.
-            UsbCmd.cmdReadPorts(ref wA, ref wC);
+            UsbCmd.cmdReadPorts(ref portA, ref portB);
 
-            listBoxDebug.Items.Add(wA.ToString("X4") + " " + wC.ToString("X4")); 
+            listBoxDebug.Items.Add(portA.ToString("X4") + " " + portB.ToString("X4")); 
            
         }
 
@@ -51,19 +51,19 @@ namespace SyviRen
         private void buttonWriteRam_Click(object sender, EventArgs e)
         {
             // The data text must not be longer than 60 characters, the size of this array.
-            byte[] asd = new byte[60];
-            int startAddr, u;
+            byte[] data = new byte[60];
+            int startAddr, length;
             // The address is parsed as plain hex digits, with no "0x" prefix. Non-hex text throws
             // a FormatException.
             startAddr = Int32.Parse(textBoxAddr.Text, NumberStyles.HexNumber);
-            u = textBoxData.Text.Length;
-            for(int i = 0; i < u; i++)
+            length = textBoxData.Text.Length;
+            for(int i = 0; i < length; i++)
             {
                 // The cast keeps only the low byte of each UTF-16 character.
-                asd[i] = (byte) textBoxData.Text[i];
+                data[i] = (byte) textBoxData.Text[i];
             }
             
-            UsbCmd.cmdWriteRam(startAddr,  asd, 0, u);
+            UsbCmd.cmdWriteRam(startAddr,  data, 0, length);
         }
 
         private void buttonReadDebugInfo_Click(object sender, EventArgs e)
@@ -89,10 +89,10 @@ namespace SyviRen
 
         private void buttonCopyFlashToRam_Click(object sender, EventArgs e)
         {
-            int wstart;
+            int sector;
             // The sector number is parsed as decimal, unlike the hex RAM address.
-            wstart= Int32.Parse(textBoxSector.Text, NumberStyles.Integer);
-            UsbCmd.cmdCopyFlashToRam(wstart);
+            sector= Int32.Parse(textBoxSector.Text, NumberStyles.Integer);
+            UsbCmd.cmdCopyFlashToRam(sector);
         }
 
         private void buttonClearFlash_Click(object sender, EventArgs e)
