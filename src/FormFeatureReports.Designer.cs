@@ -300,7 +300,7 @@ namespace SyviRen
             this.Controls.Add(this.listBoxRam);
             this.Name = "FormFeatureReports";
             this.Text = "FeatureReports";
-            this.Load += new System.EventHandler(this.OnLoad);
+            this.Load += new System.EventHandler(this.FormFeatureReports_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

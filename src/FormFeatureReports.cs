@@ -7,8 +7,8 @@ namespace SyviRen
     public partial class FormFeatureReports : Form
     {
         /// <summary>
-        /// The creator must assign UsbCmd before the form is shown, because OnLoad and every
-        /// handler use it without a null check.
+        /// The creator must assign UsbCmd before the form is shown, because the Load handler and
+        /// every button handler use it without a null check.
         /// </summary>
         public ArcazeCmd UsbCmd;
         public FormFeatureReports()
@@ -79,7 +79,7 @@ namespace SyviRen
 
         }
 
-        private void OnLoad(object sender, EventArgs e)
+        private void FormFeatureReports_Load(object sender, EventArgs e)
         {
             // Fills the local image with 0xFF before the first dump is shown.
             UsbCmd.Ram.Clear(0xFF);

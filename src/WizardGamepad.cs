@@ -86,7 +86,7 @@ namespace SyviRen
         /// A single ButtonXY step with one axis at Mid is turned back into a single-axis X or Y
         /// step before saving; this undoes the conversion done in OnLoadWizard.
         /// </summary>
-        private void buttonOK_Click_1(object sender, System.EventArgs e)
+        private void buttonOK_Click(object sender, System.EventArgs e)
         {
             if (row.Macro.MacroItemList.Count == 1)
             {
@@ -129,7 +129,7 @@ namespace SyviRen
         /// Removes the step at the last selected index, then selects the same index again, or the
         /// new last row when the removed step was the last one.
         /// </summary>
-        private void buttonRemove_Click(object sender, System.EventArgs e)
+        private void buttonDelete_Click(object sender, System.EventArgs e)
         {
             if (row.Macro.MacroItemList.Count > 0)
             {
@@ -215,7 +215,7 @@ namespace SyviRen
         /// Each click on the picture appends one step for the clicked area and redraws the list; a
         /// click outside known areas adds nothing.
         /// </summary>
-        private void pictureBox1_MouseClick(object sender, MouseEventArgs e)
+        private void pictureBoxGamepad_MouseClick(object sender, MouseEventArgs e)
         {
             keyboard.OnMouseClick(e);
             // The scan code is shown in hex, so 0x4B shows as "4B".
@@ -383,7 +383,7 @@ namespace SyviRen
             this.buttonDelete.TabIndex = 4;
             this.buttonDelete.Text = "Delete";
             this.buttonDelete.UseVisualStyleBackColor = true;
-            this.buttonDelete.Click += new System.EventHandler(this.buttonRemove_Click);
+            this.buttonDelete.Click += new System.EventHandler(this.buttonDelete_Click);
             // 
             // textBoxIndex
             // 
@@ -416,7 +416,7 @@ namespace SyviRen
             this.buttonOK.TabIndex = 2;
             this.buttonOK.Text = "OK";
             this.buttonOK.UseVisualStyleBackColor = true;
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click_1);
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
             // 
             // pictureBoxGamepad
             // 
@@ -426,7 +426,7 @@ namespace SyviRen
             this.pictureBoxGamepad.Size = new System.Drawing.Size(568, 181);
             this.pictureBoxGamepad.TabIndex = 12;
             this.pictureBoxGamepad.TabStop = false;
-            this.pictureBoxGamepad.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pictureBox1_MouseClick);
+            this.pictureBoxGamepad.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pictureBoxGamepad_MouseClick);
             // 
             // WizardGamepad
             // 
