@@ -39,9 +39,9 @@ namespace SyviRen
         /// One entry per interface. ActiveInterfaces indexes into these arrays, so it must not
         /// exceed 5.
         /// </summary>
-        public MyDataGridView[] m_dataGridViewList = new MyDataGridView[5];
-        public ComboBox[] m_ComboBoxList = new ComboBox[5];
-        public TextBox[] m_TextBoxList = new TextBox[5];
+        public MyDataGridView[] m_dataGridViewList = new MyDataGridView[descriptor.NUM_INTERFACES];
+        public ComboBox[] m_ComboBoxList = new ComboBox[descriptor.NUM_INTERFACES];
+        public TextBox[] m_TextBoxList = new TextBox[descriptor.NUM_INTERFACES];
         public string m_Product = "";
         public string m_SerialNumber = "";
         public descriptor Descriptor = new descriptor();
@@ -256,7 +256,7 @@ namespace SyviRen
             // keeps whatever the buffer already held.
             if (macroListEnd != descriptorListEnd)
             {
-                BufferConfigSector.WriteUInt32(0x00, macroListEnd);
+                BufferConfigSector.WriteUInt32(CFGS_OFFS_PTR_MACRO_TAB, macroListEnd);
             }
             // WritePos is put back to the end of the list, whatever WriteUInt32 did to it.
             BufferConfigSector.WritePos = descriptorListEnd;

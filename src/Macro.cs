@@ -308,7 +308,7 @@ namespace SyviRen
             {
                 macroLen += MacroItemList[i].WriteBuffer(b);
             }
-            macroLen += b.WriteUInt8(0);
+            macroLen += b.WriteUInt8((int)Commands.End);
             for (int i = 0; i < description.Length; i++)
             {
                 // Each char is written as a single byte, so only chars below 256 are kept.
@@ -494,11 +494,11 @@ namespace SyviRen
                 item = new ItemKeyboard();
                 item.ReadBuffer(b);
                 command = item.Command;
-                if (command != 0)
+                if (command != (int)Commands.End)
                 {
                     MacroItemList.Add(item);
                 }
-            } while (command != 0);
+            } while (command != (int)Commands.End);
             Description = "";
             char ch;
             do

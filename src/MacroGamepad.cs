@@ -80,33 +80,33 @@ namespace SyviRen
     public void AddStepX(ItemGamepad.PositionX pos)
     {
       // Each step pairs a command byte with its data bytes; the low digit of the command matches
-      // the data length, as 0x72 carries two bytes.
-      MacroItemList.Add(new ItemGamepad(0x21, new byte[] { (byte)pos }, 1));
+      // the data length, as ButtonXY (0x72) carries two bytes.
+      MacroItemList.Add(new ItemGamepad((byte)ItemGamepad.Commands.ButtonX, new byte[] { (byte)pos }, 1));
     }
 
     public void AddStepY(ItemGamepad.PositionY pos)
     {
-      MacroItemList.Add(new ItemGamepad(0x31, new byte[] { (byte)pos }, 1));
+      MacroItemList.Add(new ItemGamepad((byte)ItemGamepad.Commands.ButtonY, new byte[] { (byte)pos }, 1));
     }
 
     public void AddStepXY(ItemGamepad.PositionX posX, ItemGamepad.PositionY posY)
     {
-      MacroItemList.Add(new ItemGamepad(0x72, new byte[] { (byte)posX, (byte)posY }, 2)); 
+      MacroItemList.Add(new ItemGamepad((byte)ItemGamepad.Commands.ButtonXY, new byte[] { (byte)posX, (byte)posY }, 2)); 
     }
 
     public void AddStepKey(int scanCode)
     {
-      MacroItemList.Add(new ItemGamepad(0x61, new byte[] { (byte)scanCode }, 1));
+      MacroItemList.Add(new ItemGamepad((byte)ItemGamepad.Commands.Button, new byte[] { (byte)scanCode }, 1));
     }
 
     public void AddZ(ItemGamepad.PositionZ pos)
     {
-      MacroItemList.Add(new ItemGamepad(0x41, new byte[] { (byte)pos }, 1));
+      MacroItemList.Add(new ItemGamepad((byte)ItemGamepad.Commands.Z, new byte[] { (byte)pos }, 1));
     }
 
     public void AddR(ItemGamepad.PositionR pos)
     {
-      MacroItemList.Add(new ItemGamepad(0x51, new byte[] { (byte)pos }, 1));
+      MacroItemList.Add(new ItemGamepad((byte)ItemGamepad.Commands.R, new byte[] { (byte)pos }, 1));
     }
 
     /// <summary>
@@ -127,10 +127,10 @@ namespace SyviRen
         macroItem.ReadBuffer(b);
         cmd = macroItem.Command;
         // The zero-command item ends the list and is not added.
-        if (cmd != 0)
+        if (cmd != (int)Commands.End)
           MacroItemList.Add(macroItem);
       }
-      while (cmd != 0);
+      while (cmd != (int)Commands.End);
 
       Description = "";
       char ch;

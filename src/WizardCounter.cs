@@ -34,12 +34,13 @@ namespace SyviRen
       {
         // StepSize lives in bits 20-23 of Config; only the low four bits of the value are kept,
         // so the other bits stay as they are. Example: 3 gives 0x00300000.
-        row.Macro.Config = (row.Macro.Config & 0xFF0FFFFF) | (((uint)value << 0x14) & 0x00F00000);
+        row.Macro.Config = (row.Macro.Config & ~(uint)MacroKeyboard.ConfigBit.StepSizeMsk)
+          | (((uint)value << (int)MacroKeyboard.ConfigBit.StepSizePos) & (uint)MacroKeyboard.ConfigBit.StepSizeMsk);
       }
       get
       {
         // Reads back the same 4-bit field, so the result is always 0 to 15.
-        return (int)(row.Macro.Config & 0x00F00000) >> 0x14;
+        return (int)(row.Macro.Config & (uint)MacroKeyboard.ConfigBit.StepSizeMsk) >> (int)MacroKeyboard.ConfigBit.StepSizePos;
       }
     }
 
@@ -86,13 +87,13 @@ namespace SyviRen
       if (row.Macro == null)
       {
         row.Macro = new MacroKeyboard(MacroKeyboard.Types.Counter);
-        (row.Macro as Macro).SetInputsToComboBox((DataGridViewComboBoxCell)row.Cells[1]);
+        (row.Macro as Macro).SetInputsToComboBox((DataGridViewComboBoxCell)row.Cells[(int)MacroKeyboard.GridCol.INPUT]);
         row.Macro.Trigger = Macro.Triggers.Endless;
         row.Macro.HidType = Macro.HIDTypes.Keyboard;
         row.Macro.Delay = 3;
         // StepSize reads the new macro's Config here, so this writes back whatever field it
         // already holds; the real default is set by StepSize = 1 below.
-        row.Macro.Config = (row.Macro.Config & 0xFF0FFFFF) | ((uint)StepSize << 0x14);
+        row.Macro.Config = (row.Macro.Config & ~(uint)MacroKeyboard.ConfigBit.StepSizeMsk) | ((uint)StepSize << (int)MacroKeyboard.ConfigBit.StepSizePos);
         row.Macro.PulseBool = true;
         row.Macro.Input = 1;
         row.Macro.UsbInterfaceNum = (uint)interfaceNum;

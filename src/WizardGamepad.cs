@@ -51,7 +51,7 @@ namespace SyviRen
                 row.Macro = new MacroGamepad();
                 // The combo box is filled before Input is set, so input 1 maps to the first entry
                 // of the macro's input list.
-                row.Macro.SetInputsToComboBox((DataGridViewComboBoxCell)row.Cells[1]);
+                row.Macro.SetInputsToComboBox((DataGridViewComboBoxCell)row.Cells[(int)MacroKeyboard.GridCol.INPUT]);
                 row.Macro.Trigger = Macro.Triggers.Repeat;
                 row.Macro.HidType = Macro.HIDTypes.Gamepad;
                 row.Macro.Delay = 3;
@@ -115,12 +115,12 @@ namespace SyviRen
 
             // Cell order is image, port, delay, pulse, event, description and steps; it has to
             // match the columns of the owning grid.
-            row.Cells[1].Value = row.Macro.GetPortString();
-            row.Cells[2].Value = row.Macro.Delay.ToString();
-            row.Cells[3].Value = row.Macro.GetPulseString();
-            row.Cells[4].Value = row.Macro.GetEventString();
-            row.Cells[5].Value = row.Macro.Description;
-            row.Cells[6].Value = row.Macro.ToString(false);
+            row.Cells[(int)MacroKeyboard.GridCol.INPUT].Value = row.Macro.GetPortString();
+            row.Cells[(int)MacroKeyboard.GridCol.PULSE_TIME].Value = row.Macro.Delay.ToString();
+            row.Cells[(int)MacroKeyboard.GridCol.PULSE_LEVEL].Value = row.Macro.GetPulseString();
+            row.Cells[(int)MacroKeyboard.GridCol.TRIGGER].Value = row.Macro.GetEventString();
+            row.Cells[(int)MacroKeyboard.GridCol.CONFIG].Value = row.Macro.Description;
+            row.Cells[(int)MacroKeyboard.GridCol.STATUS].Value = row.Macro.ToString(false);
             this.DialogResult = DialogResult.OK;
             Close();
         }

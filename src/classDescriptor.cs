@@ -9,7 +9,7 @@ namespace SyviRen
     public class classDescriptor
     {
         public static int m_bLength = 9; 
-        public int m_bDescriptorType = 0x21;
+        public int m_bDescriptorType = DescriptorType.USB_HIDCLASS_DESC_TYPE;
         public int m_bcdHID = 0x0110;
         public int m_bCountryCode;
         public int m_bNumDescriptors = 1;
