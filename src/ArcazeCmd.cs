@@ -116,8 +116,6 @@ namespace SyviRen
 
     public int cmdReadPorts (ref int portA, ref int portB)
     {
-      int mode = 0;
-
       OutFeatureReport.Clear (0);
       OutFeatureReport.WriteUInt8 (0);
       OutFeatureReport.WriteUInt8 ((int)cmd.CMD_READ_PORTS);
@@ -127,8 +125,7 @@ namespace SyviRen
       // Reply data starts at byte 2: port A and port B as 32-bit values, then one mode byte.
       portA = InFeatureReport.ReadUInt32 (2);
       portB = InFeatureReport.ReadUInt32 ();
-      mode = InFeatureReport.ReadUInt8 ();
-      return mode;
+      return InFeatureReport.ReadUInt8 ();
     }
 
     public void cmdSetReadRam (int addr)
@@ -362,8 +359,7 @@ namespace SyviRen
       OutFeatureReport.WriteUInt8 ((int)cmd.CMD_GET_PAD_MODE);
       MyUsb.SetFeatureReport (OutFeatureReport.Data, true);
       MyUsb.GetFeatureReportWait (InFeatureReport.Data, true);
-      Padmode padmode = (Padmode)InFeatureReport.ReadUInt8 (2);
-      return padmode;
+      return (Padmode)InFeatureReport.ReadUInt8 (2);
     }
 
     public void cmdSetPadmode (Padmode padmode)

@@ -179,7 +179,7 @@ namespace SyviRen
             {
                 // Only the low byte of each character is stored. With unicode, a zero high byte
                 // follows. The return value counts requested bytes, even ones dropped at the end.
-                this.WriteUInt8((int)str[i]);
+                this.WriteUInt8(str[i]);
                 if(unicode)
                 {
                     this.WriteUInt8(0);
@@ -294,7 +294,7 @@ lstBox.Items.Add(this.ToString( i, lineLength ) );
         {
             for (int i = 0; i < length; i++)
             {
-                WriteUInt8((int)b[i + startaddr]);
+                WriteUInt8(b[i + startaddr]);
 
             }
             return length;
@@ -316,7 +316,7 @@ lstBox.Items.Add(this.ToString( i, lineLength ) );
 
 
 
-            int i, u;
+            int i;
             int addr = 0;
             int sum = 0;
             int prevSegment = 0;
@@ -418,10 +418,10 @@ lstBox.Items.Add(this.ToString( i, lineLength ) );
             {
 
      
-                string strLength = new string(' ', 2);
-                string strAddr = new string(' ', 4);
-                string strType = new string(' ', 2);
-                string strData = null;
+                string strLength;
+                string strAddr;
+                string strType;
+                string strData;
                 strType = strLine.Substring(7, 2);
                 hexRecordType Type;
                 // Only data (00) and extended linear (04) records change state. Other types return
@@ -432,7 +432,6 @@ lstBox.Items.Add(this.ToString( i, lineLength ) );
                 int Length;
                 Length = Int16.Parse(strLength, System.Globalization.NumberStyles.HexNumber);
 
-                strData = new string(' ', Length);
                 strAddr = strLine.Substring(3, 4);
                 strData = strLine.Substring(9, 2 * Length);
 
@@ -445,7 +444,7 @@ lstBox.Items.Add(this.ToString( i, lineLength ) );
 
                     for (int i = 0; i < Length; i++)
                     {
-                        this.WriteUInt8((int)byte.Parse(strData.Substring(i * 2, 2), System.Globalization.NumberStyles.HexNumber));
+                        this.WriteUInt8(byte.Parse(strData.Substring(i * 2, 2), System.Globalization.NumberStyles.HexNumber));
                     }
                     return Length;
                 }

@@ -78,7 +78,7 @@ namespace SyviRen
 
         public uint UsbInterfaceNum
         {
-            get { return (config & (uint)0xF000) >> 12; }
+            get { return (config & 0xF000) >> 12; }
             set
             {
                 usbInterfaceNum = value;
@@ -315,7 +315,7 @@ namespace SyviRen
                 macroLen += b.WriteUInt8(description[i]);
             }
             macroLen += b.WriteUInt8(0);
-            return (int)macroLen;
+            return macroLen;
         }
 
         public int WriteBuffer(int addr, Buffer b)

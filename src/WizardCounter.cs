@@ -87,7 +87,7 @@ namespace SyviRen
       if (row.Macro == null)
       {
         row.Macro = new MacroKeyboard(MacroKeyboard.Types.Counter);
-        (row.Macro as Macro).SetInputsToComboBox((DataGridViewComboBoxCell)row.Cells[(int)MacroKeyboard.GridCol.INPUT]);
+        row.Macro.SetInputsToComboBox((DataGridViewComboBoxCell)row.Cells[(int)MacroKeyboard.GridCol.INPUT]);
         row.Macro.Trigger = Macro.Triggers.Endless;
         row.Macro.HidType = Macro.HIDTypes.Keyboard;
         row.Macro.Delay = 3;
@@ -274,17 +274,17 @@ namespace SyviRen
       // Counter is the 1-based combo selection, kept in step by comboBox1_SelectedIndexChanged.
       row.Macro.Input = (uint)Counter;
       ((DataGridViewImageCell)row.Cells[0]).ValueIsIcon = true;
-      ((DataGridViewImageCell)row.Cells[0]).Value = global::SyviRen.Properties.Resources.Counter;
+      row.Cells[0].Value = global::SyviRen.Properties.Resources.Counter;
       row.Cells[(int)MacroKeyboard.GridCol.INPUT].Value = row.Macro.GetPortString();
       row.Cells[(int)MacroKeyboard.GridCol.PULSE_LEVEL].Value = row.Macro.GetPulseString();
       row.Cells[(int)MacroKeyboard.GridCol.PULSE_TIME].Value = row.Macro.Delay.ToString();
       row.Cells[(int)MacroKeyboard.GridCol.TRIGGER].Value = row.Macro.GetEventString();
       row.Cells[(int)MacroKeyboard.GridCol.CONFIG].Value = row.Macro.Description;
       row.Cells[(int)MacroKeyboard.GridCol.STATUS].Value = row.Macro.ToString(false);
-      ((DataGridViewComboBoxCell)row.Cells[(int)MacroKeyboard.GridCol.PULSE_LEVEL]).Style.ForeColor = Color.Gray;
-      ((DataGridViewComboBoxCell)row.Cells[(int)MacroKeyboard.GridCol.PULSE_LEVEL]).ReadOnly = true;
-      ((DataGridViewComboBoxCell) row.Cells[(int) MacroKeyboard.GridCol.TRIGGER]).Style.ForeColor = Color.Gray;
-      ((DataGridViewComboBoxCell) row.Cells[(int) MacroKeyboard.GridCol.TRIGGER]).ReadOnly = true;
+      row.Cells[(int)MacroKeyboard.GridCol.PULSE_LEVEL].Style.ForeColor = Color.Gray;
+      row.Cells[(int)MacroKeyboard.GridCol.PULSE_LEVEL].ReadOnly = true;
+      row.Cells[(int) MacroKeyboard.GridCol.TRIGGER].Style.ForeColor = Color.Gray;
+      row.Cells[(int) MacroKeyboard.GridCol.TRIGGER].ReadOnly = true;
       DialogResult = DialogResult.OK;
       Close();
     }

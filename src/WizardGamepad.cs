@@ -111,7 +111,7 @@ namespace SyviRen
                 }
             }
             ((DataGridViewImageCell)row.Cells[0]).ValueIsIcon = true;
-            ((DataGridViewImageCell)row.Cells[0]).Value = Properties.Resources.Button;
+            row.Cells[0].Value = Properties.Resources.Button;
 
             // Cell order is image, port, delay, pulse, event, description and steps; it has to
             // match the columns of the owning grid.
